@@ -67,6 +67,7 @@ namespace Syvelin.Helper
                 // The MemoryStream stays open because GDI+ needs the source stream for as long as
                 // the Bitmap lives.
                 m_bitmap = new Bitmap(new MemoryStream(byteArray));
+                _ = m_bitmap.Size; // Mono gives bytes that are no image a Bitmap without one; its size throws
                 return m_bitmap;
             }
             catch

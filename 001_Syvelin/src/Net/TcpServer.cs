@@ -248,7 +248,9 @@ namespace Syvelin.Net
                     int i = 0;
                     while (true)
                     {
-                        i += stream.Read(head, i, 4 - i);
+                        int n = stream.Read(head, i, 4 - i);
+                        if (n == 0) { tcpo.Client.Client.Close(); return new Syvelin.Net.SocketModel.ReadObject(); } //对方已关闭连接
+                        i += n;
                         if (i == 4)
                             break;
                         Thread.Sleep(10);
@@ -258,7 +260,9 @@ namespace Syvelin.Net
                     byte[] length = new byte[4];             //定义一个长度为4个字节的数组保存数据包长度
                     while (true)
                     {
-                        i += stream.Read(length, i, 4 - i);        //读取该TCP隧道数据流前4位字节长度数据
+                        int n = stream.Read(length, i, 4 - i);        //读取该TCP隧道数据流前4位字节长度数据
+                        if (n == 0) { tcpo.Client.Client.Close(); return new Syvelin.Net.SocketModel.ReadObject(); } //对方已关闭连接
+                        i += n;
                         if (i == 4)
                             break;
                         Thread.Sleep(10);
@@ -276,6 +280,7 @@ namespace Syvelin.Net
                         while (i < len)
                         {
                             int n = stream.Read(chunk, 0, Math.Min(chunk.Length, len - i));
+                            if (n == 0) { tcpo.Client.Client.Close(); return new Syvelin.Net.SocketModel.ReadObject(); } //对方已关闭连接
                             received.Write(chunk, 0, n);
                             i += n;
                             if (i < len)
