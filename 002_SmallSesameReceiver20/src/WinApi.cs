@@ -15,6 +15,16 @@ namespace SmallSesameReceiver2._0
 
         [System.Runtime.InteropServices.DllImport("user32.dll")]
 
+        internal static extern void mouse_event(
+            Int32 dwFlags, //左键按下0x02 松开0x04 右键按下0x08 松开0x10
+            Int32 dx,
+            Int32 dy,
+            Int32 dwData,
+            Int32 dwExtraInfo
+        );
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+
         internal static extern Int32 MapVirtualKey(
             Int32 uCode, //虚拟键值
             Int32 uMapType//0

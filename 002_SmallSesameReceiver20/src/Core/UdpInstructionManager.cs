@@ -57,6 +57,9 @@ namespace SmallSesameReceiver2._0.Core
                     m_Mouse.DoWork(Ins, data); break;
                 case InstructionKind.GameKey:
                     m_Game.DoWork(Ins, data);break;
+
+                case InstructionKind.RtVolumeInfo:
+                    m_Music.DoWork(Ins, data); break;
             }
         }
 
@@ -83,6 +86,8 @@ namespace SmallSesameReceiver2._0.Core
                 case 20007: return InstructionKind.RemoteScreenControl;
 
                 case 20008: return InstructionKind.GameKey;
+
+                case 60001: return InstructionKind.RtVolumeInfo;
 
                 default:return InstructionKind.Other;
             }
