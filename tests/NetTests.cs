@@ -41,6 +41,15 @@ namespace Tests
             return buffer;
         }
 
+        /// <summary>
+        /// Closes the connection with a reset, not the FIN that TcpClient.Close sends first.
+        /// </summary>
+        static void Reset(TcpClient client)
+        {
+            client.LingerState = new LingerOption(true, 0);
+            client.Client.Close();
+        }
+
         static TcpServer StartTcpServer(int port, ManualResetEventSlim online)
         {
             TcpServer server = new TcpServer(port);
@@ -176,9 +185,11 @@ namespace Tests
             server.StartServer();
             try
             {
+                Reset(new TcpClient("127.0.0.1", port)); // before it sends anything
+                using (TcpClient silent = new TcpClient("127.0.0.1", port)) // sends nothing and stays open
                 using (TcpClient client = new TcpClient("127.0.0.1", port))
                 {
-                    client.ReceiveTimeout = 5000;
+                    client.ReceiveTimeout = 15000;
                     byte[] request = Encoding.UTF8.GetBytes("<policy-file-request/>");
                     client.GetStream().Write(request, 0, request.Length);
                     string policy = new StreamReader(client.GetStream()).ReadToEnd();

@@ -37,21 +37,34 @@ namespace Syvelin.Net
             {
                 if (m_Socket.Blocking)
                 {
-                    Socket client =  m_Socket.Accept();//接受到客户端
-                    //处理请求部分
-                    String request = "<policy-file-request/>";
-                    byte[] requestByte = new byte[request.Length];
-                    client.Receive(requestByte);
-                    String clientRequest = Encoding.UTF8.GetString(requestByte, 0, requestByte.Length);
-                    Console.WriteLine(clientRequest);
-                    if (clientRequest == request)
+                    Socket client = null;
+                    try
                     {
-                        this.SendPolicy(client);
-                        Console.WriteLine("Policy File have sended");
-                        client.Close();
+                        client = m_Socket.Accept();//接受到客户端
+                        client.ReceiveTimeout = 5000;//不发请求的客户端不能一直占住唯一的监听线程
+                        //处理请求部分
+                        String request = "<policy-file-request/>";
+                        byte[] requestByte = new byte[request.Length];
+                        client.Receive(requestByte);
+                        String clientRequest = Encoding.UTF8.GetString(requestByte, 0, requestByte.Length);
+                        Console.WriteLine(clientRequest);
+                        if (clientRequest == request)
+                        {
+                            this.SendPolicy(client);
+                            Console.WriteLine("Policy File have sended");
+                        }
+                        else
+                            Console.WriteLine("not a sure request string!");
                     }
-                    else
-                        Console.WriteLine("not a sure request string!");
+                    catch (SocketException ex)
+                    {
+                        Console.WriteLine(ex.Message);
+                    }
+                    finally
+                    {
+                        if (client != null)
+                            client.Close();
+                    }
                     Thread.Sleep(30);
                 }
             }
@@ -69,6 +82,7 @@ namespace Syvelin.Net
         {
             m_ServerState = false;
             m_Thread.Abort();
+            m_Socket.Close();
         }
         public bool State
         {
