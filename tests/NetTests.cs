@@ -114,22 +114,33 @@ namespace Tests
         }
 
         [Fact]
-        public void TcpServer_ClosedClientGoesOffline()
+        public void TcpServer_ClosedOrResetClientGoesOfflineAndIsClosed()
         {
             int port = FreePort();
             ManualResetEventSlim online = new ManualResetEventSlim();
-            ManualResetEventSlim offline = new ManualResetEventSlim();
+            BlockingCollection<SocketClient> offline = new BlockingCollection<SocketClient>();
             TcpServer server = StartTcpServer(port, online);
-            server.OnClientOffline += (s, e) => offline.Set();
+            server.OnClientOffline += (s, e) => offline.Add(e.Client);
             try
             {
-                TcpClient client = new TcpClient("127.0.0.1", port);
-                Assert.True(online.Wait(5000));
-                byte[] frame = DataHelper.CreateSendStream(30001, new byte[] { 1 });
-                client.GetStream().Write(frame, 0, frame.Length);
-                client.Close();
-                Assert.True(offline.Wait(5000));
-                Assert.Equal(0, server.ClientCount);
+                foreach (bool reset in new[] { false, true })
+                {
+                    online.Reset();
+                    TcpClient client = new TcpClient("127.0.0.1", port);
+                    Assert.True(online.Wait(5000));
+                    byte[] frame = DataHelper.CreateSendStream(30001, new byte[] { 1 });
+                    client.GetStream().Write(frame, 0, reset ? 6 : frame.Length); // the reset one stops mid-frame
+                    Thread.Sleep(100);
+                    if (reset)
+                        Reset(client);
+                    else
+                        client.Close();
+                    SocketClient gone;
+                    Assert.True(offline.TryTake(out gone, 5000));
+                    Assert.True(gone.ClientThread.Join(5000));
+                    Assert.Equal(SocketClient.ClientState.OffLine, gone.OnlineState);
+                    Assert.Equal(0, server.ClientCount);
+                }
             }
             finally
             {

@@ -52,10 +52,11 @@ namespace Syvelin.Net
         /// </summary>
         public void Close()
         {
-            // ClientThread and Client must both be set. OnlineState becomes OffLine only after
-            // both steps succeed.
+            // ClientThread, Client and Sender must all be set. OnlineState becomes OffLine only
+            // after all three steps succeed.
             ClientThread.Abort();
             Client.Close();
+            Sender.Close();
             OnlineState = ClientState.OffLine;
             
                 

@@ -331,6 +331,7 @@ namespace Syvelin.Net
                         e.Client = old;
                         e.tag = null;
                         Clients.Remove(old);
+                        old.Close();
                         this.OnClientOffline(this,e);
                     }
                 }
