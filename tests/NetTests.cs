@@ -180,6 +180,14 @@ namespace Tests
                     peer.Send(tooLong, tooLong.Length, "127.0.0.1", port);
                     Assert.True(arrived.TryTake(out got, 5000));
                     Assert.Null(got.Entity);
+
+                    int sockets = Directory.GetFileSystemEntries("/proc/self/fd").Length;
+                    for (int i = 0; i < 100; i++)
+                        got.Client.Send(1, new byte[] { 1 });
+                    for (int i = 0; i < 100; i++)
+                        peer.Receive(ref from);
+                    Thread.Sleep(300);
+                    Assert.InRange(Directory.GetFileSystemEntries("/proc/self/fd").Length - sockets, -50, 50); // each send's socket is closed
                 }
             }
             finally

@@ -24,8 +24,8 @@ namespace Syvelin.Net
             if (model != null)
             {
                 byte[] buffer = Syvelin.Helper.DataHelper.CreateSendStream(model.Ins, model.Data);
-                Socket _udpclient=new Socket(AddressFamily.InterNetwork,SocketType.Dgram,ProtocolType.Udp);
-                _udpclient.SendTo(buffer,_clientAddress);
+                using (Socket _udpclient=new Socket(AddressFamily.InterNetwork,SocketType.Dgram,ProtocolType.Udp))
+                    _udpclient.SendTo(buffer,_clientAddress);
             }
         }
     }
