@@ -103,7 +103,15 @@ namespace Syvelin.Net
             {
                 byte[] receiveStream = new byte[1024];
                 EndPoint _clientAddress = new IPEndPoint(IPAddress.Any,0);
-                _udpclient.ReceiveFrom(receiveStream,ref _clientAddress);
+                try
+                {
+                    _udpclient.ReceiveFrom(receiveStream,ref _clientAddress);
+                }
+                catch (SocketException ex)
+                {
+                    Console.WriteLine(ex.Message);//对方端口不可达(连接被重置)，或服务器正在关闭
+                    continue;
+                }
                 Syvelin.Net.SocketModel.ReceiveData model = this.TranslateData(receiveStream);
                 UdpDataArrivedEventArgs e = new UdpDataArrivedEventArgs();
                 e.Entity = model;
