@@ -60,6 +60,8 @@ namespace Tests
             string path = Path.GetTempFileName();
             File.WriteAllBytes(path, new byte[] { 9, 8, 7 });
             Assert.Equal(new byte[] { 9, 8, 7 }, ImageHelper.GetBytes(path));
+            using (new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read)) // another reader has it open
+                Assert.Equal(new byte[] { 9, 8, 7 }, ImageHelper.GetBytes(path));
             File.Delete(path);
         }
 

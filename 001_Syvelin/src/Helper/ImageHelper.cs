@@ -18,7 +18,7 @@ namespace Syvelin.Helper
         {
             // A missing file throws here. The buffer is sized to the file length and filled by a
             // single Read call.
-            FileStream files = new FileStream(imgPath, FileMode.Open);
+            FileStream files = new FileStream(imgPath, FileMode.Open, FileAccess.Read);
             byte[] imgByte = new byte[files.Length];
             files.Read(imgByte, 0, imgByte.Length);
             files.Close();
