@@ -3,7 +3,8 @@
  * It is not those libraries: it holds only the members the receiver calls.
  *   keybd_event, mouse_event: print one line to stdout per call (the keyboard and mouse device).
  *   MapVirtualKey: returns 0.
- *   CreateDC("DISPLAY"), BitBlt: copy what the X display shows into the destination graphics.
+ *   CreateDC("DISPLAY"), BitBlt: copy what the X display shows into the destination graphics;
+ *   DeleteDC frees what CreateDC made.
  * Built twice, as libuser32.so and libgdi32.so; stubs/App.config maps the DLL names onto them.
  */
 #include <stdint.h>
@@ -15,6 +16,7 @@
 typedef struct { uint32_t version; void *callback; int suppress_thread; int suppress_codecs; } GdiplusStartupInput;
 int GdiplusStartup(uintptr_t *token, const GdiplusStartupInput *input, void *output);
 int GdipCreateFromXDrawable_linux(Drawable drawable, Display *display, void **graphics);
+int GdipDeleteGraphics(void *graphics);
 int GdipCreateBitmapFromScan0(int width, int height, int stride, int format, unsigned char *scan0, void **bitmap);
 int GdipDrawImageRectI(void *graphics, void *image, int x, int y, int width, int height);
 int GdipDisposeImage(void *image);
@@ -54,6 +56,11 @@ void *CreateDC(const char *driver, const char *device, const char *output, void 
         return NULL;
     GdipCreateFromXDrawable_linux(DefaultRootWindow(display), display, &graphics);
     return graphics;
+}
+
+int DeleteDC(void *hdc)
+{
+    return GdipDeleteGraphics(hdc) == 0;
 }
 
 /* Copies the screen's rectangle at (src_x, src_y) onto dest at (x, y); the raster operation is

@@ -31,6 +31,9 @@ namespace SmallSesameReceiver2._0.Core.RemoteScreen
         [DllImport("gdi32.dll")]
         static extern IntPtr CreateDC(String lpszDriver, String lpszDevice, String lpszOutput, IntPtr lpInitData);
 
+        [DllImport("gdi32.dll")]
+        static extern bool DeleteDC(IntPtr hdc);
+
         public static void ClearCache()
         {
             byteBeforeBitmap = null;
@@ -72,7 +75,8 @@ namespace SmallSesameReceiver2._0.Core.RemoteScreen
             else
             {
                 int num = 0;
-                bmp = ((Bitmap)ScreenJpeg()).Clone() as Bitmap;
+                using (Bitmap screen = ScreenJpeg())
+                    bmp = screen.Clone() as Bitmap;
                 BitmapData bmpData = bmp.LockBits(
                        new Rectangle(0, 0, bmp.Width, bmp.Height),
                        ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
@@ -225,7 +229,8 @@ namespace SmallSesameReceiver2._0.Core.RemoteScreen
             else
             {
                 int num = 0;
-                bmp = ((Bitmap)ScreenJpeg()).Clone() as Bitmap;
+                using (Bitmap screen = ScreenJpeg())
+                    bmp = screen.Clone() as Bitmap;
                 BitmapData bmpData = bmp.LockBits(
                        new Rectangle(0, 0, bmp.Width, bmp.Height),
                        ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
@@ -283,7 +288,13 @@ namespace SmallSesameReceiver2._0.Core.RemoteScreen
                             System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height, value, 0, 0, 13369376);
             dc.ReleaseHdc(value);
             g.ReleaseHdc(ptr2);
-           return rate == 1? bmp : new Bitmap(bmp, new Size((int)(bmp.Width * rate), (int)(bmp.Height * rate)));
+            g.Dispose();
+            dc.Dispose();
+            DeleteDC(hdc);
+            if (rate == 1)
+                return bmp;
+            using (bmp)
+                return new Bitmap(bmp, new Size((int)(bmp.Width * rate), (int)(bmp.Height * rate)));
         }
      
         /// <summary>
@@ -303,7 +314,11 @@ namespace SmallSesameReceiver2._0.Core.RemoteScreen
                             System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height, value, 0, 0, 13369376);
             dc.ReleaseHdc(value);
             g.ReleaseHdc(ptr2);
-            return  new Bitmap(bmp, new Size((int)(bmp.Width * COMPRESS_RATE), (int)(bmp.Height * COMPRESS_RATE)));
+            g.Dispose();
+            dc.Dispose();
+            DeleteDC(hdc);
+            using (bmp)
+                return  new Bitmap(bmp, new Size((int)(bmp.Width * COMPRESS_RATE), (int)(bmp.Height * COMPRESS_RATE)));
         }
 
         /// <summary>
@@ -323,7 +338,11 @@ namespace SmallSesameReceiver2._0.Core.RemoteScreen
                             System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height, value, 0, 0, 13369376);
             dc.ReleaseHdc(value);
             g.ReleaseHdc(ptr2);
-            return new Bitmap(bmp, new Size(673, 346));
+            g.Dispose();
+            dc.Dispose();
+            DeleteDC(hdc);
+            using (bmp)
+                return new Bitmap(bmp, new Size(673, 346));
         }
        
 
@@ -342,7 +361,7 @@ namespace SmallSesameReceiver2._0.Core.RemoteScreen
             unsafe
             {
                 byte* ptrFirstPixel = (byte*)bmpData.Scan0;
-                byteBeforeBitmap = new byte[bmpData.Stride * bmpData.Height];
+                ClearCache();//下一帧按屏幕的实际大小重建缓存
                 for (int y = 0; y < bmp.Height; y++)
                 {
                     for (int x = 0; x < bmp.Width; x++)
