@@ -304,6 +304,8 @@ namespace Syvelin.Net
             catch (Exception ex)
             {
                 Console.WriteLine("数据接收异常" + ex.ToString());
+                if (ex is IOException)
+                    tcpo.OnlineState = SocketClient.ClientState.OffLine;//读取失败，连接已不可用，交给回收线程
                 Syvelin.Net.SocketModel.ReadObject fco = new Syvelin.Net.SocketModel.ReadObject();
                 fco.Instruction = 0;
                 return fco;
@@ -320,7 +322,7 @@ namespace Syvelin.Net
                     //搜索掉线的客户端
                     foreach (SocketClient client in Clients)
                     {
-                        if (!client.Client.Connected)
+                        if (!client.Client.Connected || client.OnlineState == SocketClient.ClientState.OffLine)
                         {
                             oldClients.Add(client);
                         }
