@@ -7,8 +7,7 @@ namespace SmallSesameReceiver2._0
         public static T Translate<T>(byte[] data)
         {
             var str = Encoding.UTF8.GetString(data, 0, data.Length);
-            T t = Newtonsoft.Json.JsonConvert.DeserializeObject<T>(str);
-            return t;
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(str);
         }
 
         public static byte[] Translate(object data) 

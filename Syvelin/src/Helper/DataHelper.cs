@@ -17,16 +17,13 @@ namespace Syvelin.Helper
 
             try
             {
-                byte[] bytData = data;
                 MemoryStream ms = new MemoryStream();
                 System.IO.Stream s = new GZipOutputStream(ms);
-                s.Write(bytData, 0, bytData.Length);
+                s.Write(data, 0, data.Length);
                 // Closing the gzip stream writes its trailer into ms. ToArray still works after
                 // the MemoryStream has been closed.
                 s.Close();
-                byte[] compressedData = (byte[])ms.ToArray();
-
-                return compressedData;
+                return ms.ToArray();
 
             }
             catch (System.Exception ex)

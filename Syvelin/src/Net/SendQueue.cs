@@ -138,7 +138,7 @@ namespace Syvelin.Net
                 {
                     if (SendObjects.Count > 0)
                     {
-                        tempSenderObejct = (SendObject)SendObjects[0];
+                        tempSenderObejct = SendObjects[0];
                         SendObjects.RemoveAt(0);
 
                     }

@@ -290,7 +290,7 @@ namespace Syvelin.Net
                     }
 
                     Syvelin.Net.SocketModel.ReadObject fco = new Syvelin.Net.SocketModel.ReadObject();
-                    fco.Instruction = BitConverter.ToInt32(head, 0);
+                    fco.Instruction = ins;
                     fco.Data = recvedbuffer;
                     return fco;
                 }
