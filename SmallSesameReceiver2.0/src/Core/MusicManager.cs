@@ -8,7 +8,7 @@ namespace SmallSesameReceiver2._0.Core
     class MusicManager:IWorkManager<MusicModel>
     {
 
-        TcpServer t;
+        TcpServer m_Server;
         internal bool IsAutoAdjust
         {
             get { return m_IsAutoAdjust; }
@@ -21,7 +21,7 @@ namespace SmallSesameReceiver2._0.Core
 
         }
 
-        public TcpServer Server { get => t; set => t = value; }
+        public TcpServer Server { get => m_Server; set => m_Server = value; }
 
         public void DoWork(int ins, MusicModel value)
         {

@@ -282,12 +282,12 @@ namespace SmallSesameReceiver2._0.Core.RemoteScreen
             Bitmap bmp = new Bitmap(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width,
                             System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height, dc);
             System.Drawing.Graphics g = Graphics.FromImage(bmp);
-            IntPtr value = dc.GetHdc();
-            IntPtr ptr2 = g.GetHdc();
-            BitBlt(ptr2, 0, 0, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width,
-                            System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height, value, 0, 0, 13369376);
-            dc.ReleaseHdc(value);
-            g.ReleaseHdc(ptr2);
+            IntPtr hdcSrc = dc.GetHdc();
+            IntPtr hdcDest = g.GetHdc();
+            BitBlt(hdcDest, 0, 0, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width,
+                            System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height, hdcSrc, 0, 0, 13369376);
+            dc.ReleaseHdc(hdcSrc);
+            g.ReleaseHdc(hdcDest);
             g.Dispose();
             dc.Dispose();
             DeleteDC(hdc);
@@ -308,12 +308,12 @@ namespace SmallSesameReceiver2._0.Core.RemoteScreen
             Bitmap bmp = new Bitmap(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width,
                             System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height, dc);
             System.Drawing.Graphics g = Graphics.FromImage(bmp);
-            IntPtr value = dc.GetHdc();
-            IntPtr ptr2 = g.GetHdc();
-            BitBlt(ptr2, 0, 0, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width,
-                            System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height, value, 0, 0, 13369376);
-            dc.ReleaseHdc(value);
-            g.ReleaseHdc(ptr2);
+            IntPtr hdcSrc = dc.GetHdc();
+            IntPtr hdcDest = g.GetHdc();
+            BitBlt(hdcDest, 0, 0, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width,
+                            System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height, hdcSrc, 0, 0, 13369376);
+            dc.ReleaseHdc(hdcSrc);
+            g.ReleaseHdc(hdcDest);
             g.Dispose();
             dc.Dispose();
             DeleteDC(hdc);
@@ -332,12 +332,12 @@ namespace SmallSesameReceiver2._0.Core.RemoteScreen
             Bitmap bmp = new Bitmap(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width,
                             System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height, dc);
             System.Drawing.Graphics g = Graphics.FromImage(bmp);
-            IntPtr value = dc.GetHdc();
-            IntPtr ptr2 = g.GetHdc();
-            BitBlt(ptr2, 0, 0, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width,
-                            System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height, value, 0, 0, 13369376);
-            dc.ReleaseHdc(value);
-            g.ReleaseHdc(ptr2);
+            IntPtr hdcSrc = dc.GetHdc();
+            IntPtr hdcDest = g.GetHdc();
+            BitBlt(hdcDest, 0, 0, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width,
+                            System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height, hdcSrc, 0, 0, 13369376);
+            dc.ReleaseHdc(hdcSrc);
+            g.ReleaseHdc(hdcDest);
             g.Dispose();
             dc.Dispose();
             DeleteDC(hdc);
